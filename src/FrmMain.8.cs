@@ -830,5 +830,178 @@ namespace WindowsFormsApplication_AirSet
             }
             #endregion
         }
+
+        private void timer_usb_Write_Tick(object sender, EventArgs e)
+        {
+            // The same state machine as the read: odd steps 1 to 7 send one setting each, in the
+            // layout the read gets it back (output current, dimming mode, dim voltage, NTC), and
+            // the even step after each checks the reply. A send is followed by a 100 ms interval,
+            // a processed reply by 5 ms.
+            tmr_Connect.Stop();
+            tmr_usb_Write.Stop();
+
+            update_write_Cycle(false, null);
+
+            if ((1 <= bStatus_USB_Write_In_Process) && (bStatus_USB_Write_In_Process <= 7) && (1 == bStatus_USB_Write_In_Process % 2))
+            {
+                ushort iset = 0, dim_volt = 0, NTC_set_H = 0, NTC_set_U = 0;
+                byte hw_set = 0, val_H = 0;
+
+                if (1 == bStatus_USB_Write_In_Process)
+                {
+                    usb_set_res = 0;
+                }
+
+                #region The UI Part how to operate
+                foreach (Form item in this.panel_home.Controls)
+                {
+                    foreach (Control item1 in item.Controls)
+                    {
+                        if (item is FormHome)
+                        {
+                            if ("Iout_set" == item1.Name)
+                            {
+                                iset = Convert.ToUInt16((item1 as NumericUpDown).Value);
+                            }
+                            // Hundredths of a volt, as step 12 of the read shows them.
+                            if ("dim_volt" == item1.Name)
+                            {
+                                dim_volt = Convert.ToUInt16((item1 as NumericUpDown).Value * 100);
+                            }
+                            if ((item1 is RadioButton) && (item1 as RadioButton).Checked)
+                            {
+                                if ("rBt_Dim_1V9" == item1.Name)
+                                {
+                                    hw_set = 9;
+                                }
+                                if ("rBt_Dim_1V10" == item1.Name)
+                                {
+                                    hw_set = 10;
+                                }
+                                if ("rBt_Dim_PWM" == item1.Name)
+                                {
+                                    hw_set = 3;
+                                }
+                            }
+                        }
+                        // The driver's H value is shown on radTrackBar_Tmp_U and its U value on
+                        // radTrackBar_Tmp_H, each divided by 10, as step 14 of the read does.
+                        if (item is FormOTP)
+                        {
+                            if ("radTrackBar_Tmp_U" == item1.Name)
+                            {
+                                NTC_set_H = (ushort)((item1 as RadTrackBar).Value * 10);
+                            }
+                            if ("radTrackBar_Tmp_H" == item1.Name)
+                            {
+                                NTC_set_U = (ushort)((item1 as RadTrackBar).Value * 10);
+                            }
+                            if ("radTrackBar_Val_H" == item1.Name)
+                            {
+                                val_H = (byte)(item1 as RadTrackBar).Value;
+                            }
+                        }
+                    }
+                }
+                #endregion
+
+                // The code of the setting and its data, little endian, for steps 1, 3, 5 and 7.
+                byte[][] write_data = new byte[][] {
+                    new byte[] { 0xED, (byte)iset, (byte)(iset >> 8) },
+                    new byte[] { 0xEA, hw_set },
+                    new byte[] { 0xE5, (byte)dim_volt, (byte)(dim_volt >> 8) },
+                    new byte[] { 0xF4, (byte)NTC_set_H, (byte)(NTC_set_H >> 8), (byte)NTC_set_U, (byte)(NTC_set_U >> 8), val_H } };
+                byte[] data = write_data[bStatus_USB_Write_In_Process / 2];
+                byte byte_number = 0;
+                byte[] send_pkt = new byte[data.Length + 7];
+
+                ////// send packect to write device
+                send_pkt[byte_number++] = 0x55;
+                send_pkt[byte_number++] = (byte)(send_pkt.Length - 2);
+                send_pkt[byte_number++] = 0x02;
+                send_pkt[byte_number++] = 0xFF;
+                send_pkt[byte_number++] = 0xFF;
+                send_pkt[byte_number++] = 0xFF;
+                foreach (byte b in data)
+                {
+                    send_pkt[byte_number++] = b;
+                }
+                send_pkt[byte_number++] = 0xFF;
+                send_pkt[byte_number - 1] = CrcCheck.GetChecksum(send_pkt, 1, (byte)(byte_number - 1));
+
+                // As in the read, only the first request checks the send result.
+                if ((0 == SendMessage(send_pkt, byte_number)) && (1 == bStatus_USB_Write_In_Process))
+                {
+                    bStatus_USB_Write_In_Process = 0;
+
+                    Set_Ok_Flag(false);
+
+                    toolStripBtn_Write.Enabled = true;
+                    toolStripBtn_Read.Enabled = true;
+                    toolStripBtn_Save.Enabled = true;
+                    toolStripBtn_Load.Enabled = true;
+                    this.toolStripBtn_Write.ForeColor = System.Drawing.Color.Black;
+                }
+                else
+                {
+                    label_NFC_STATUS.Text = str_Writing;
+                    bStatus_USB_Write_In_Process++;
+                    tmr_usb_Write.Interval = 100;
+                    tmr_usb_Write.Start();
+                }
+            }
+            else if ((2 <= bStatus_USB_Write_In_Process) && (bStatus_USB_Write_In_Process <= 8) && (0 == bStatus_USB_Write_In_Process % 2))
+            {
+                byte[] receivePacket = new byte[32];
+                uint len = 0;
+
+                ReceiveMessage(receivePacket, ref len);
+
+                // A missing, corrupt or refused reply is a failure: code 2 for the first reply,
+                // 3 for the later ones, and a later failure overwrites an earlier one.
+                if ((0 == len) || (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) != 0x00) || (0x15 == receivePacket[2]))
+                {
+                    usb_set_res = (byte)((2 == bStatus_USB_Write_In_Process) ? 2 : 3);
+                }
+
+                bStatus_USB_Write_In_Process++;
+
+                tmr_usb_Write.Interval = 5;
+                tmr_usb_Write.Start();
+            }
+            else if (9 == bStatus_USB_Write_In_Process)
+            {
+                // This step does no I/O and only adds a 100 ms pause before the final report.
+                bStatus_USB_Write_In_Process++;
+
+                tmr_usb_Write.Interval = 100;
+                tmr_usb_Write.Start();
+            }
+            else if (10 == bStatus_USB_Write_In_Process)
+            {
+                if (2 == usb_set_res)
+                {
+                    this.label_NFC_STATUS.Text = str_Err4;
+                }
+                else if (3 == usb_set_res)
+                {
+                    this.label_NFC_STATUS.Text = str_Err5;
+                }
+                else
+                {
+                    write_ok_times++;
+                    this.label_NFC_STATUS.Text = str_Write_End_OK;
+                    Set_Ok_Flag(true);
+                    update_write_Cycle(true, write_ok_times + str_Write_OK_Times);
+                }
+
+                bStatus_USB_Write_In_Process = 0;
+                toolStripBtn_Write.Enabled = true;
+                toolStripBtn_Read.Enabled = true;
+                toolStripBtn_Save.Enabled = true;
+                toolStripBtn_Load.Enabled = true;
+                this.toolStripBtn_Write.ForeColor = System.Drawing.Color.Black;
+            }
+        }
     }
 }

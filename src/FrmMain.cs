@@ -216,12 +216,18 @@ namespace WindowsFormsApplication_AirSet
             frmOTP = new FormOTP();
             frmOTP.TopLevel = false;
 
+            frmTmr = new FormTmrDim();
+            frmTmr.TopLevel = false;
+
             //هېچقانداق پروگرامما قالمىدى
             panel_home.Controls.Clear();
 
             //پروگراممىنى قوش
             panel_home.Controls.Add(frmHome);
             panel_home.Controls.Add(frmOTP);
+            panel_home.Controls.Add(frmTmr);
+            panel_home.Controls.Add(new FormCLO() { TopLevel = false });
+            panel_home.Controls.Add(new MeterFormRecord() { TopLevel = false });
 
             //بىر تەرەپ قىلىش
             foreach (Form frm in panel_home.Controls)
@@ -243,6 +249,7 @@ namespace WindowsFormsApplication_AirSet
             CH9326DLL.CH9326GetHidGuid(ref myGuid);
 
             (new Thread(new ThreadStart(InitSelDev)){IsBackground = true}).Start();
+            tmr_Connect.Start();
                                     
         }
 
