@@ -130,12 +130,13 @@ namespace WindowsFormsApplication_AirSet
                         }
                     }
                 }
-                // The first cfg keeps this child order: model, ioset, dimOff, dimMod, otpMod.
-                // Elements whose control was not found are written empty.
+                // The first cfg keeps this child order: model, ioset, dimOff, dimMod, cloMod,
+                // otpMod. Elements whose control was not found are written empty.
                 sub.AppendChild(model);
                 sub.AppendChild(ioset);
                 sub.AppendChild(dimOff);
                 sub.AppendChild(dimMod);
+                sub.AppendChild(cloMod);
                 sub.AppendChild(otpMod);
 
                 // dimMod can only hold 11, 14 or 15 when the TMR radio button on FormHome is
