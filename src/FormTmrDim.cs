@@ -125,9 +125,9 @@ namespace WindowsFormsApplication_AirSet
         {
             this.SuspendLayout();
 
-            this.rBt_M_F = new RadioButton() { Name = "rBt_M_F", Text = "Traditional", AutoSize = true, Location = new Point(10, 15) };
-            this.rBt_M_P = new RadioButton() { Name = "rBt_M_P", Text = "Adapt-MidNight", AutoSize = true, Location = new Point(280, 15) };
-            this.rBt_M_Mid = new RadioButton() { Name = "rBt_M_Mid", Text = "Adapt-Percentage", AutoSize = true, Location = new Point(550, 15) };
+            this.rBt_M_F = new RadioButton() { Name = "rBt_M_F", Text = "Traditional", Size = new Size(200, 24), Location = new Point(10, 15) };
+            this.rBt_M_P = new RadioButton() { Name = "rBt_M_P", Text = "Adapt-MidNight", Size = new Size(200, 24), Location = new Point(280, 15) };
+            this.rBt_M_Mid = new RadioButton() { Name = "rBt_M_Mid", Text = "Adapt-Percentage", Size = new Size(200, 24), Location = new Point(550, 15) };
             this.Controls.Add(this.rBt_M_F);
             this.Controls.Add(this.rBt_M_P);
             this.Controls.Add(this.rBt_M_Mid);
