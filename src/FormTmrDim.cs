@@ -102,7 +102,7 @@ namespace WindowsFormsApplication_AirSet
         /// </summary>
         private Panel AddTimerPanel(string name, string suffix, string labelPrefix, bool firstInSeconds, int x)
         {
-            Panel panel = new Panel() { Name = name, BorderStyle = BorderStyle.FixedSingle, Location = new Point(x, 50), Size = new Size(260, 330) };
+            Panel panel = new Panel() { Name = name, BorderStyle = BorderStyle.FixedSingle, Location = new Point(x, 50), Size = new Size(268, 330) };
             for (int i = 1; i <= 6; i++)
             {
                 int y = 10 + (i - 1) * 32;
@@ -110,13 +110,13 @@ namespace WindowsFormsApplication_AirSet
                 if (i <= 5)
                 {
                     bool seconds = (i == 1) && firstInSeconds;
-                    AddNumeric(panel, "TmDim_Tim" + i + suffix, seconds ? 60 : 8, seconds ? 0 : 1, 110, y);
-                    AddLabel(panel, labelPrefix + "T" + i, seconds ? "Seconds" : "Hours", 182, y);
+                    AddNumeric(panel, "TmDim_Tim" + i + suffix, seconds ? 60 : 8, seconds ? 0 : 1, 122, y);
+                    AddLabel(panel, labelPrefix + "T" + i, seconds ? "Seconds" : "Hours", 194, y);
                 }
             }
             AddLabel(panel, labelPrefix + "FadeTime", "FadeTime", 10, 210);
-            AddNumeric(panel, "Fadetime" + suffix, 1800, 0, 110, 210);
-            AddLabel(panel, labelPrefix + "T6", "Seconds", 182, 210);
+            AddNumeric(panel, "Fadetime" + suffix, 1800, 0, 122, 210);
+            AddLabel(panel, labelPrefix + "T6", "Seconds", 194, 210);
             this.Controls.Add(panel);
             return panel;
         }
@@ -136,17 +136,17 @@ namespace WindowsFormsApplication_AirSet
 
             Panel pl_Tmr_P = this.AddTimerPanel("pl_Tmr_P", "_Pcnt", "lab_Tmr_Pcnt_", true, 280);
             AddLabel(pl_Tmr_P, "lab_Tmr_Pcnt_PwrOn", "PowerOn Time", 10, 245);
-            this.PwrOnTime_Pcnt = AddNumeric(pl_Tmr_P, "PwrOnTime_Pcnt", 127.5M, 1, 110, 245);
+            this.PwrOnTime_Pcnt = AddNumeric(pl_Tmr_P, "PwrOnTime_Pcnt", 127.5M, 1, 122, 245);
             this.PwrOnTime_Pcnt.Increment = 0.5M;
-            AddLabel(pl_Tmr_P, "lab_Tmr_Pcnt_T7", "Hours", 182, 245);
+            AddLabel(pl_Tmr_P, "lab_Tmr_Pcnt_T7", "Hours", 194, 245);
 
             Panel pl_Tmr_Mid = this.AddTimerPanel("pl_Tmr_Mid", "_Mid", "lab_Tmr_Mid_", false, 550);
             AddLabel(pl_Tmr_Mid, "lab_Tmr_Mid_PwrOn", "PowerOn Time", 10, 245);
-            this.PwrOnTime_Mid = AddNumeric(pl_Tmr_Mid, "PwrOnTime_Mid", 127.5M, 1, 110, 245);
+            this.PwrOnTime_Mid = AddNumeric(pl_Tmr_Mid, "PwrOnTime_Mid", 127.5M, 1, 122, 245);
             this.PwrOnTime_Mid.Increment = 0.5M;
-            AddLabel(pl_Tmr_Mid, "lab_Tmr_Mid_T7", "Hours", 182, 245);
+            AddLabel(pl_Tmr_Mid, "lab_Tmr_Mid_T7", "Hours", 194, 245);
             AddLabel(pl_Tmr_Mid, "lab_MidNight", "Mid-Night", 10, 280);
-            this.MidNight_Set = new ComboBox() { Name = "MidNight_Set", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(110, 280), Size = new Size(80, 26) };
+            this.MidNight_Set = new ComboBox() { Name = "MidNight_Set", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(122, 280), Size = new Size(80, 26) };
             this.MidNight_Set.Items.AddRange(new object[] {
                 "21:00", "21:30", "22:00", "22:30", "23:00", "23:30", "00:00",
                 "00:30", "01:00", "01:30", "02:00", "02:30", "03:00"});
