@@ -296,9 +296,12 @@ namespace WindowsFormsApplication_AirSet
 
                                     if (itemControl2 is NumericUpDown)
                                     {
+                                        // A value outside the range from block 16 is shown at
+                                        // the nearest limit, and the label above keeps the value
+                                        // read.
                                         if (itemControl2.Name == "Iout_set")
                                         {
-                                            ((NumericUpDown)itemControl2).Value = wIout_Current;
+                                            ((NumericUpDown)itemControl2).Value = Math.Min(Math.Max(wIout_Current, ((NumericUpDown)itemControl2).Minimum), ((NumericUpDown)itemControl2).Maximum);
                                         }
                                     }
 

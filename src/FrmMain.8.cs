@@ -402,12 +402,12 @@ namespace WindowsFormsApplication_AirSet
                                                 }
                                             }
                                         }
-                                        // This throws if the value is outside the range set in
-                                        // step 6. That range comes from the same device, so step 6
-                                        // must stay before this step.
+                                        // A value outside the range set in step 6 is shown at
+                                        // the nearest limit, and the label above keeps the value
+                                        // read.
                                         if ((item1 is NumericUpDown) && ("Iout_set" == item1.Name))
                                         {
-                                            (item1 as NumericUpDown).Value = usTemp16;
+                                            (item1 as NumericUpDown).Value = Math.Min(Math.Max(usTemp16, (item1 as NumericUpDown).Minimum), (item1 as NumericUpDown).Maximum);
                                         }
                                     }
                                 }

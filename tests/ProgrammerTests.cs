@@ -39,6 +39,22 @@ namespace WindowsFormsApplication_AirSet.Tests
         }
 
         [Test]
+        public void ReadOfACurrentOutsideTheRangeEndsTheRead()
+        {
+            using (FrmMain main = Window.Start())
+            {
+                CH9326DLL.Programmer.Current = 1200;
+                Window.Click(main, "toolStripBtn_Read");
+
+                FormHome home = Window.Page<FormHome>(main);
+                Assert.AreEqual(ReadOk, Window.Status(main));
+                Assert.AreEqual("1200", Window.Find<Label>(home, "lab_Iout_Read").Text);
+                Assert.AreEqual(1050, Window.Find<NumericUpDown>(home, "Iout_set").Value);
+                Assert.IsTrue(Window.Find<RadioButton>(home, "rBt_Dim_1V10").Checked);
+            }
+        }
+
+        [Test]
         public void ReadWithoutDriverFails()
         {
             using (FrmMain main = Window.Start())
