@@ -87,11 +87,18 @@ namespace WindowsFormsApplication_AirSet
                                         // NumericUpDown throws ArgumentOutOfRangeException for a
                                         // value outside its range, so a stored current such as
                                         // 1500 would fail against a smaller designer maximum.
+                                        // A value of 0 or text that is not a number still
+                                        // throws; as for the fields below, its own try skips it
+                                        // and the field keeps its value.
                                         if (con is NumericUpDown && con.Name == "Iout_set")
                                         {
                                             ((NumericUpDown)con).Minimum = 1;
                                             ((NumericUpDown)con).Maximum = 9999999;
-                                            ((NumericUpDown)con).Value = Convert.ToDecimal(node.InnerXml);
+                                            try
+                                            {
+                                                ((NumericUpDown)con).Value = Convert.ToDecimal(node.InnerXml);
+                                            }
+                                            catch { }
                                         }
                                     }
                                 }
@@ -111,13 +118,17 @@ namespace WindowsFormsApplication_AirSet
                                     foreach (Control con in frm.Controls)
                                     {
                                         // The maximum is set to 4 before Value for the same
-                                        // reason. A stored value of 4.5 still throws, and because
-                                        // this code runs inside finally, the catch above does not
-                                        // handle it.
+                                        // reason. A stored value of 4.5 still throws, and
+                                        // because this code runs inside finally, the catch above
+                                        // does not handle it; its own try skips it instead.
                                         if (con is NumericUpDown && con.Name == "dim_volt")
                                         {
                                             ((NumericUpDown)con).Maximum = 4;
-                                            ((NumericUpDown)con).Value = Convert.ToDecimal(node.InnerXml);
+                                            try
+                                            {
+                                                ((NumericUpDown)con).Value = Convert.ToDecimal(node.InnerXml);
+                                            }
+                                            catch { }
                                         }
                                     }
                                 }

@@ -102,6 +102,27 @@ namespace WindowsFormsApplication_AirSet.Tests
         }
 
         [Test]
+        public void LoadSkipsACurrentOrDimValueOutOfRangeAndLoadsTheRest()
+        {
+            using (FrmMain main = Window.Start())
+            {
+                FormHome home = Window.Page<FormHome>(main);
+                Window.Find<NumericUpDown>(home, "Iout_set").Value = 850;
+                Window.Find<NumericUpDown>(home, "dim_volt").Value = 1.5M;
+                string path = NewPath();
+                File.WriteAllText(path, "<cfg><model>LZ40W-FILE</model><ioset>0</ioset><dimOff>4.5</dimOff><dimMod>9</dimMod><cloMod>1</cloMod></cfg>");
+
+                Window.ClickWithFile(main, "toolStripBtn_Load", path);
+                File.Delete(path);
+                Assert.AreEqual("LZ40W-FILE", Window.Find<Label>(home, "drv_name").Text);
+                Assert.AreEqual(850, Window.Find<NumericUpDown>(home, "Iout_set").Value);
+                Assert.AreEqual(1.5M, Window.Find<NumericUpDown>(home, "dim_volt").Value);
+                Assert.IsTrue(Window.Find<RadioButton>(home, "rBt_Dim_1V9").Checked);
+                Assert.IsTrue(Window.Find<RadToggleSwitch>(home, "radToggleSwt_CLO").Value);
+            }
+        }
+
+        [Test]
         public void LoadOfAFileThatIsNotXmlKeepsThePages()
         {
             using (FrmMain main = Window.Start())
