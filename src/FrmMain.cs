@@ -125,8 +125,9 @@ namespace WindowsFormsApplication_AirSet
         {
             ushort wBufLen = 0, wU3MaxPacketSize = 0;
 
-            // m_bInit stays true for the whole open loop, so SendMessage will not start a second
-            // InitSelDev thread while this one is still searching.
+            // m_bInit stays true for the whole open loop and the setup after it, so SendMessage and
+            // ReceiveMessage neither use the handle nor start a second InitSelDev thread until it is
+            // ready.
             m_bInit = true;
 
             // Spins without delay until the device opens; this runs on a background thread, so the
@@ -136,8 +137,6 @@ namespace WindowsFormsApplication_AirSet
                 m_hHID = CH9326DLL.CH9326OpenDevice(6790, 57360);
             }
 
-            m_bInit = false;
-            
             // Always true once the loop above exits; the buffer, timeout and thread setup only run
             // against an open handle.
             if (m_hHID != (IntPtr)(-1))
@@ -149,6 +148,8 @@ namespace WindowsFormsApplication_AirSet
                 // CH9326ReadThreadData.
                 CH9326DLL.CH9326InitThreadData(m_hHID);
             }
+
+            m_bInit = false;
         }
 
         /// <summary>
@@ -161,13 +162,14 @@ namespace WindowsFormsApplication_AirSet
             IntPtr hEvent;
             UInt16 wVID = 0,wPID = 0,wversion = 0;
 
-            if (m_hHID == (IntPtr)(-1))
+            if (m_bInit || m_hHID == (IntPtr)(-1))
             {
                 label_NFC_STATUS.Text = str_Err3;
-                // With no handle, a reconnect is started in the background, unless one is already
-                // running, and this send is dropped.
+                // With no handle, or one still being set up, a reconnect is started in the
+                // background, unless one is already running, and this send is dropped.
                 if(!m_bInit)
                 {
+                    m_bInit = true;
                     (new Thread(new ThreadStart(InitSelDev)){IsBackground = true}).Start(); 
                 }
                 
@@ -195,7 +197,7 @@ namespace WindowsFormsApplication_AirSet
 
         public void ReceiveMessage(byte[] ReadBuffer, ref uint pReadLen)
         {
-            if (m_hHID == (IntPtr)(-1))
+            if (m_bInit || m_hHID == (IntPtr)(-1))
             {
                 label_NFC_STATUS.Text = str_Err3;
                 return;
