@@ -37,7 +37,7 @@ namespace WindowsFormsApplication_AirSet
             }
             return (ushort)tmp;
         }
-        double Set_Tmr_Ses(decimal sec)
+        double Set_Tmr_Sec(decimal sec)
         {
             double tmr_sec = 60;
             try

@@ -170,7 +170,7 @@ namespace WindowsFormsApplication_AirSet
                 UInt16 wIout_Min;
                 UInt16 wDim_Min;
                 UInt16 wDim_Flag;
-                Point SetLocatio;
+                Point SetLocation;
 
                 // Block 16 holds the output-current limits at word offsets 0 and 2, and the
                 // dimming minimum and flag at offsets 8 and 10.
@@ -204,14 +204,14 @@ namespace WindowsFormsApplication_AirSet
                                     if (itemControl2.Name == "label_Iout_Range")
                                     {
                                         ((Label)itemControl2).Text = wIout_Max.ToString() + "-" + wIout_Min.ToString();
-                                        SetLocatio = ((Label)itemControl2).Location;
-                                        SetLocatio.X = SetLocatio.X + ((Label)itemControl2).Size.Width;
+                                        SetLocation = ((Label)itemControl2).Location;
+                                        SetLocation.X = SetLocation.X + ((Label)itemControl2).Size.Width;
 
                                         foreach (Control itemControl3 in itemControl1.Controls)
                                         {
                                             if (itemControl3.Name == "label_Home_mA")
                                             {
-                                                ((Label)itemControl3).Location = SetLocatio;
+                                                ((Label)itemControl3).Location = SetLocation;
                                             }
 
                                         }
@@ -279,14 +279,14 @@ namespace WindowsFormsApplication_AirSet
                                             // The mA label is kept against the right edge of the
                                             // current reading, the same way as for the range
                                             // label.
-                                            SetLocatio = ((Label)itemControl2).Location;
-                                            SetLocatio.X = SetLocatio.X + ((Label)itemControl2).Size.Width;
+                                            SetLocation = ((Label)itemControl2).Location;
+                                            SetLocation.X = SetLocation.X + ((Label)itemControl2).Size.Width;
 
                                             foreach (Control itemControl3 in itemControl1.Controls)
                                             {
                                                 if (itemControl3.Name == "lab_Frm_Home_IOUT_mA")
                                                 {
-                                                    ((Label)itemControl3).Location = SetLocatio;
+                                                    ((Label)itemControl3).Location = SetLocation;
                                                 }
                                             } 
 

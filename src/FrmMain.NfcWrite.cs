@@ -95,7 +95,7 @@ namespace WindowsFormsApplication_AirSet {
                         bStatus_NFC_Write_In_Process++;
                         read_retry_times = 3;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 } else {
                     label_NFC_STATUS.Text = str_Search;
                     Set_Ok_Flag(false);
@@ -148,7 +148,7 @@ namespace WindowsFormsApplication_AirSet {
                         bStatus_NFC_Write_In_Process++;
                         read_retry_times = 3;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 } else {
                     label_NFC_STATUS.Text = str_Search;
                     Set_Ok_Flag(false);
@@ -219,7 +219,7 @@ namespace WindowsFormsApplication_AirSet {
                             bStatus_NFC_Write_In_Process++;
                             read_retry_times = 3;
                         }
-                        label_NFC_STATUS.Text = str_WriteInProgreess;
+                        label_NFC_STATUS.Text = str_WriteInProgress;
                     } else if (read_retry_times > 0) {
                         read_retry_times--;
                     } else {
@@ -309,17 +309,17 @@ namespace WindowsFormsApplication_AirSet {
                                 }
 
                                 if (control.Name == "rBt_Dim_TMR") {
-                                    foreach (Form forms in panel_home.Controls) {
-                                        if (forms is FormTmrDim) {
-                                            foreach (Control controlS in forms.Controls) {
-                                                if (controlS is RadioButton && ((RadioButton)controlS).Checked) {
-                                                    if (controlS.Name == "rBt_M_F") {
+                                    foreach (Form subForm in panel_home.Controls) {
+                                        if (subForm is FormTmrDim) {
+                                            foreach (Control subControl in subForm.Controls) {
+                                                if (subControl is RadioButton && ((RadioButton)subControl).Checked) {
+                                                    if (subControl.Name == "rBt_M_F") {
                                                         dim_set_mode = 11;
                                                     }
-                                                    if (controlS.Name == "rBt_M_P") {
+                                                    if (subControl.Name == "rBt_M_P") {
                                                         dim_set_mode = 14;
                                                     }
-                                                    if (controlS.Name == "rBt_M_Mid") {
+                                                    if (subControl.Name == "rBt_M_Mid") {
                                                         dim_set_mode = 15;
                                                     }
                                                 }
@@ -345,33 +345,33 @@ namespace WindowsFormsApplication_AirSet {
                         if (form is FormTmrDim) {
                             foreach (Control control in form.Controls) {
                                 if (control.Name == "pl_Tmr_F") {
-                                    foreach (Control forms in control.Controls) {
-                                        switch (forms.Name) {
+                                    foreach (Control field in control.Controls) {
+                                        switch (field.Name) {
                                             case "TmDim_Lev1":
-                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev2":
-                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev3":
-                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev4":
-                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev5":
-                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev6":
-                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim1":
-                                                TmrTim1 = Set_Tmr_Ses(((NumericUpDown)forms).Value); break;
+                                                TmrTim1 = Set_Tmr_Sec(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim2":
-                                                TmrTim2 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim2 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim3":
-                                                TmrTim3 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim3 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim4":
-                                                TmrTim4 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim4 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim5":
-                                                TmrTim5 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim5 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "Fadetime":
                                                 try {
-                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)forms).Value);
+                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)field).Value);
                                                 }
                                                 catch {
                                                     FadeTime = 600;
@@ -386,7 +386,7 @@ namespace WindowsFormsApplication_AirSet {
                                                 break;
                                         }
                                     }
-                                    // In mode 11 the first time is taken through Set_Tmr_Ses and
+                                    // In mode 11 the first time is taken through Set_Tmr_Sec and
                                     // is not scaled. Times 2 to 5 are entered in hours and become
                                     // seconds, for example 4 h becomes 14400. Anything at or above
                                     // 65536 s (18.2 h) is truncated when packed into 16 bits.
@@ -405,35 +405,35 @@ namespace WindowsFormsApplication_AirSet {
                         if (form is FormTmrDim) {
                             foreach (Control control in form.Controls) {
                                 if (control.Name == "pl_Tmr_P") {
-                                    foreach (Control forms in control.Controls) {
-                                        switch (forms.Name) {
+                                    foreach (Control field in control.Controls) {
+                                        switch (field.Name) {
                                             case "TmDim_Lev1_Pcnt":
-                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev2_Pcnt":
-                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev3_Pcnt":
-                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev4_Pcnt":
-                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev5_Pcnt":
-                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev6_Pcnt":
-                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim1_Pcnt":
                                                 // In mode 14 the times are stored as entered, with
                                                 // no conversion or scaling.
-                                                TmrTim1 = Convert.ToDouble(((NumericUpDown)forms).Value); break;
+                                                TmrTim1 = Convert.ToDouble(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim2_Pcnt":
-                                                TmrTim2 = Convert.ToDouble(((NumericUpDown)forms).Value); break;
+                                                TmrTim2 = Convert.ToDouble(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim3_Pcnt":
-                                                TmrTim3 = Convert.ToDouble(((NumericUpDown)forms).Value); break;
+                                                TmrTim3 = Convert.ToDouble(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim4_Pcnt":
-                                                TmrTim4 = Convert.ToDouble(((NumericUpDown)forms).Value); break;
+                                                TmrTim4 = Convert.ToDouble(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim5_Pcnt":
-                                                TmrTim5 = Convert.ToDouble(((NumericUpDown)forms).Value); break;
+                                                TmrTim5 = Convert.ToDouble(((NumericUpDown)field).Value); break;
                                             case "Fadetime_Pcnt":
                                                 try {
-                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)forms).Value);
+                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)field).Value);
                                                 }
                                                 catch {
                                                     FadeTime = 600;
@@ -460,36 +460,36 @@ namespace WindowsFormsApplication_AirSet {
                             foreach (Control control in form.Controls) {
                                 if (control.Name == "pl_Tmr_Mid") {
                                     string MidNightString = null;
-                                    foreach (Control forms in control.Controls) {
-                                        switch (forms.Name) {
+                                    foreach (Control field in control.Controls) {
+                                        switch (field.Name) {
                                             case "TmDim_Lev1_Mid":
-                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev1 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev2_Mid":
-                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev2 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev3_Mid":
-                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev3 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev4_Mid":
-                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev4 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev5_Mid":
-                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev5 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Lev6_Mid":
-                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)forms).Value); break;
+                                                TmrLev6 = Set_Tmr_Lev(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim1_Mid":
-                                                TmrTim1 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim1 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim2_Mid":
-                                                TmrTim2 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim2 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim3_Mid":
-                                                TmrTim3 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim3 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim4_Mid":
-                                                TmrTim4 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim4 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "TmDim_Tim5_Mid":
-                                                TmrTim5 = Set_Tmr_Hrs(((NumericUpDown)forms).Value); break;
+                                                TmrTim5 = Set_Tmr_Hrs(((NumericUpDown)field).Value); break;
                                             case "MidNight_Set":
-                                                MidNightString = ((ComboBox)forms).Text;
+                                                MidNightString = ((ComboBox)field).Text;
                                                 break;
                                             case "Fadetime_Mid":
                                                 try {
-                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)forms).Value);
+                                                    FadeTime = Convert.ToUInt16(((NumericUpDown)field).Value);
                                                 }
                                                 catch {
                                                     FadeTime = 600;
@@ -604,7 +604,7 @@ namespace WindowsFormsApplication_AirSet {
                         // Unlike states 3 to 5, the retry counter is not reset here.
                         bStatus_NFC_Write_In_Process++;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 } else {
                     label_NFC_STATUS.Text = str_Search;
                     Set_Ok_Flag(false);
@@ -735,7 +735,7 @@ namespace WindowsFormsApplication_AirSet {
                     } else {
                         bStatus_NFC_Write_In_Process++;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 }
 
                 tmr_Write.Interval = 100;
@@ -778,39 +778,39 @@ namespace WindowsFormsApplication_AirSet {
                         if (form is FormCLO) {
                             foreach (Control control in form.Controls) {
                                 if (control.Name == "pl_CLO_CFG") {
-                                    foreach (Control forms in control.Controls) {
-                                        switch (forms.Name) {
+                                    foreach (Control field in control.Controls) {
+                                        switch (field.Name) {
                                             case "CLO_C01":
-                                                Ilvl_C01 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C01 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C02":
-                                                Ilvl_C02 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C02 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C03":
-                                                Ilvl_C03 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C03 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C04":
-                                                Ilvl_C04 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C04 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C05":
-                                                Ilvl_C05 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C05 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C06":
-                                                Ilvl_C06 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C06 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C07":
-                                                Ilvl_C07 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C07 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
 
                                             case "CLO_T01":
                                                 // T01 is taken as entered, while T02 and later go
                                                 // through Set_CLO_Tim.
-                                                Ilvl_T01 = Convert.ToUInt16(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T01 = Convert.ToUInt16(((NumericUpDown)field).Value); break;
                                             case "CLO_T02":
-                                                Ilvl_T02 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T02 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T03":
-                                                Ilvl_T03 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T03 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T04":
-                                                Ilvl_T04 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T04 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T05":
-                                                Ilvl_T05 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T05 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T06":
-                                                Ilvl_T06 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T06 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T07":
-                                                Ilvl_T07 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T07 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                         }
                                     }
                                 }
@@ -880,7 +880,7 @@ namespace WindowsFormsApplication_AirSet {
                     else {
                         bStatus_NFC_Write_In_Process++;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 } else {
                     label_NFC_STATUS.Text = str_Search;
                     Set_Ok_Flag(false);
@@ -926,35 +926,35 @@ namespace WindowsFormsApplication_AirSet {
                         if (form is FormCLO) {
                             foreach (Control control in form.Controls) {
                                 if (control.Name == "pl_CLO_CFG") {
-                                    foreach (Control forms in control.Controls) {
-                                        switch (forms.Name) {
+                                    foreach (Control field in control.Controls) {
+                                        switch (field.Name) {
                                             case "CLO_C08":
-                                                Ilvl_C08 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C08 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C09":
-                                                Ilvl_C09 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C09 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C10":
-                                                Ilvl_C10 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C10 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C11":
-                                                Ilvl_C11 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C11 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C12":
-                                                Ilvl_C12 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C12 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C13":
-                                                Ilvl_C13 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C13 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
                                             case "CLO_C14":
-                                                Ilvl_C14 = Set_CLO_Lev(((NumericUpDown)forms).Value); break;
+                                                Ilvl_C14 = Set_CLO_Lev(((NumericUpDown)field).Value); break;
 
                                             case "CLO_T08":
-                                                Ilvl_T08 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T08 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T09":
-                                                Ilvl_T09 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T09 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T10":
-                                                Ilvl_T10 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T10 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T11":
-                                                Ilvl_T11 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T11 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T12":
-                                                Ilvl_T12 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T12 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                             case "CLO_T13":
-                                                Ilvl_T13 = Set_CLO_Tim(((NumericUpDown)forms).Value); break;
+                                                Ilvl_T13 = Set_CLO_Tim(((NumericUpDown)field).Value); break;
                                         }
                                     }
                                 }
@@ -1022,7 +1022,7 @@ namespace WindowsFormsApplication_AirSet {
                     else {
                         bStatus_NFC_Write_In_Process++;
                     }
-                    label_NFC_STATUS.Text = str_WriteInProgreess;
+                    label_NFC_STATUS.Text = str_WriteInProgress;
                 } else {
                     label_NFC_STATUS.Text = str_Search;
                     Set_Ok_Flag(false);
@@ -1068,7 +1068,7 @@ namespace WindowsFormsApplication_AirSet {
                         } else {
                             bStatus_NFC_Write_In_Process++;
                         }
-                        label_NFC_STATUS.Text = str_WriteInProgreess;
+                        label_NFC_STATUS.Text = str_WriteInProgress;
                     }
                 }
                 else {
@@ -1105,7 +1105,7 @@ namespace WindowsFormsApplication_AirSet {
                         } else {
                             bStatus_NFC_Write_In_Process++;
                         }
-                        label_NFC_STATUS.Text = str_WriteInProgreess;
+                        label_NFC_STATUS.Text = str_WriteInProgress;
                     }
                 }
                 else {
@@ -1162,7 +1162,7 @@ namespace WindowsFormsApplication_AirSet {
                         } else {
                             bStatus_NFC_Write_In_Process++;
                         }
-                        label_NFC_STATUS.Text = str_WriteInProgreess;
+                        label_NFC_STATUS.Text = str_WriteInProgress;
                     }
                 }
                 else {

@@ -84,7 +84,7 @@ namespace WindowsFormsApplication_AirSet
                 // and 2 are always written together with column 0 when a record is stored.
                 record_num = 0;
                 rf_adr = 0x080;
-                rf_sacn_pert = 0;
+                rf_scan_count = 0;
                 max_volt = 0;
                 max_temp = 0;
                 for (i = 0; i < 1024; i++)
@@ -118,113 +118,113 @@ namespace WindowsFormsApplication_AirSet
             {
                 // State 4 reads one block per tick. If ReadBlock fails, rf_adr is not advanced, so
                 // the next tick retries the same address until it succeeds.
-                label_NFC_STATUS.Text = str_WriteInProgreess_2;
+                label_NFC_STATUS.Text = str_WriteInProgress_2;
                 if (AirSet.ReadBlock(rf_adr) == true)
                 {
                     // The scan counter goes up by 4 per successful block, matching the four
                     // records in that block. The progress text divides it by a fixed 960.
-                    rf_sacn_pert += 4;
+                    rf_scan_count += 4;
                     // The 32-byte answer holds four 8-byte records. Each record is accepted only
                     // when GetChecksum over its own 8 bytes returns 0, so one bad record does not
                     // discard the other three.
                     if (0 == CrcCheck.GetChecksum(AirSet.g_aryAnswer, 0, 8))
                     {
-                        UInt16 rd_da, rd_db, rd_dc;
+                        UInt16 rd_hours, rd_volt, rd_temp;
 
                         // Record layout: word 0 is operating hours, word 1 is voltage in tenths of
                         // a volt, and word 2 is temperature. Word 3 is read but not used.
-                        rd_da = ReadWordFromBuffer(0);
-                        rd_db = ReadWordFromBuffer(2);
-                        rd_dc = ReadWordFromBuffer(4);
+                        rd_hours = ReadWordFromBuffer(0);
+                        rd_volt = ReadWordFromBuffer(2);
+                        rd_temp = ReadWordFromBuffer(4);
                         ReadWordFromBuffer(6);
 
                         // Plausibility window. Hours must be 1..65534, voltage 1..4999 tenths
                         // (0.1..499.9 V), and temperature 1..149. Records with any field at zero,
                         // including erased blocks, are dropped and not counted.
-                        if (rd_da < 65535 && rd_da > 0 && rd_db < 5000 && rd_db > 0 && rd_dc < 150 && rd_dc > 0)
+                        if (rd_hours < 65535 && rd_hours > 0 && rd_volt < 5000 && rd_volt > 0 && rd_temp < 150 && rd_temp > 0)
                         {
-                            pmr_dat[record_num, 0] = rd_da;
-                            pmr_dat[record_num, 1] = rd_db;
-                            pmr_dat[record_num, 2] = rd_dc;
+                            pmr_dat[record_num, 0] = rd_hours;
+                            pmr_dat[record_num, 1] = rd_volt;
+                            pmr_dat[record_num, 2] = rd_temp;
                             record_num++;
                             // The peak voltage and temperature come only from records that passed
                             // both the checksum and the range check.
-                            if (rd_db > max_volt)
-                                max_volt = rd_db;
-                            if (rd_dc > max_temp)
-                                max_temp = rd_dc;
+                            if (rd_volt > max_volt)
+                                max_volt = rd_volt;
+                            if (rd_temp > max_temp)
+                                max_temp = rd_temp;
                         }
                     }
                     // Second record of the block, bytes 8..15, with the same checks as the first.
                     if (0 == CrcCheck.GetChecksum(AirSet.g_aryAnswer, 8, 8))
                     {
-                        UInt16 rd_da, rd_db, rd_dc;
+                        UInt16 rd_hours, rd_volt, rd_temp;
 
-                        rd_da = ReadWordFromBuffer(8);
-                        rd_db = ReadWordFromBuffer(10);
-                        rd_dc = ReadWordFromBuffer(12);
+                        rd_hours = ReadWordFromBuffer(8);
+                        rd_volt = ReadWordFromBuffer(10);
+                        rd_temp = ReadWordFromBuffer(12);
                         ReadWordFromBuffer(14);
 
-                        if (rd_da < 65535 && rd_da > 0 && rd_db < 5000 && rd_db > 0 && rd_dc < 150 && rd_dc > 0)
+                        if (rd_hours < 65535 && rd_hours > 0 && rd_volt < 5000 && rd_volt > 0 && rd_temp < 150 && rd_temp > 0)
                         {
-                            pmr_dat[record_num, 0] = rd_da;
-                            pmr_dat[record_num, 1] = rd_db;
-                            pmr_dat[record_num, 2] = rd_dc;
+                            pmr_dat[record_num, 0] = rd_hours;
+                            pmr_dat[record_num, 1] = rd_volt;
+                            pmr_dat[record_num, 2] = rd_temp;
                             record_num++;
-                            if (rd_db > max_volt)
-                                max_volt = rd_db;
-                            if (rd_dc > max_temp)
-                                max_temp = rd_dc;
+                            if (rd_volt > max_volt)
+                                max_volt = rd_volt;
+                            if (rd_temp > max_temp)
+                                max_temp = rd_temp;
                         }
                     }
                     // Third record of the block, bytes 16..23.
                     if (0 == CrcCheck.GetChecksum(AirSet.g_aryAnswer, 16, 8))
                     {
-                        UInt16 rd_da, rd_db, rd_dc;
+                        UInt16 rd_hours, rd_volt, rd_temp;
 
-                        rd_da = ReadWordFromBuffer(16);
-                        rd_db = ReadWordFromBuffer(18);
-                        rd_dc = ReadWordFromBuffer(20);
+                        rd_hours = ReadWordFromBuffer(16);
+                        rd_volt = ReadWordFromBuffer(18);
+                        rd_temp = ReadWordFromBuffer(20);
                         ReadWordFromBuffer(22);
 
-                        if (rd_da < 65535 && rd_da > 0 && rd_db < 5000 && rd_db > 0 && rd_dc < 150 && rd_dc > 0)
+                        if (rd_hours < 65535 && rd_hours > 0 && rd_volt < 5000 && rd_volt > 0 && rd_temp < 150 && rd_temp > 0)
                         {
-                            pmr_dat[record_num, 0] = rd_da;
-                            pmr_dat[record_num, 1] = rd_db;
-                            pmr_dat[record_num, 2] = rd_dc;
+                            pmr_dat[record_num, 0] = rd_hours;
+                            pmr_dat[record_num, 1] = rd_volt;
+                            pmr_dat[record_num, 2] = rd_temp;
                             record_num++;
-                            if (rd_db > max_volt)
-                                max_volt = rd_db;
-                            if (rd_dc > max_temp)
-                                max_temp = rd_dc;
+                            if (rd_volt > max_volt)
+                                max_volt = rd_volt;
+                            if (rd_temp > max_temp)
+                                max_temp = rd_temp;
                         }
                     }
                     // Fourth record of the block, bytes 24..31.
                     if (0 == CrcCheck.GetChecksum(AirSet.g_aryAnswer, 24, 8))
                     {
-                        UInt16 rd_da, rd_db, rd_dc;
+                        UInt16 rd_hours, rd_volt, rd_temp;
 
-                        rd_da = ReadWordFromBuffer(24);
-                        rd_db = ReadWordFromBuffer(26);
-                        rd_dc = ReadWordFromBuffer(28);
+                        rd_hours = ReadWordFromBuffer(24);
+                        rd_volt = ReadWordFromBuffer(26);
+                        rd_temp = ReadWordFromBuffer(28);
                         ReadWordFromBuffer(30);
-                        if (rd_da < 65535 && rd_da > 0 && rd_db < 5000 && rd_db > 0 && rd_dc < 150 && rd_dc > 0)
+                        if (rd_hours < 65535 && rd_hours > 0 && rd_volt < 5000 && rd_volt > 0 && rd_temp < 150 && rd_temp > 0)
                         {
-                            pmr_dat[record_num,0] = rd_da;
-                            pmr_dat[record_num,1] = rd_db;
-                            pmr_dat[record_num,2] = rd_dc;
+                            pmr_dat[record_num,0] = rd_hours;
+                            pmr_dat[record_num,1] = rd_volt;
+                            pmr_dat[record_num,2] = rd_temp;
                             record_num++;
-                            if (rd_db > max_volt)
-                                max_volt = rd_db;
-                            if (rd_dc > max_temp)
-                                max_temp = rd_dc;
+                            if (rd_volt > max_volt)
+                                max_volt = rd_volt;
+                            if (rd_temp > max_temp)
+                                max_temp = rd_temp;
                         }
                     }
                     // One block spans 8 address units, so the scan moves to the next block only
                     // after a successful read.
                     rf_adr += 0x08;
                 }
-                string str3 = rf_sacn_pert.ToString() + "/960 Scanned, " + record_num.ToString() + " Record(s) are read";
+                string str3 = rf_scan_count.ToString() + "/960 Scanned, " + record_num.ToString() + " Record(s) are read";
                 lab_TotalSetNum.Text = str3;
                 // State 4 repeats until the address reaches rf_adr_end, then moves to state 5 on
                 // the next tick.
@@ -241,7 +241,7 @@ namespace WindowsFormsApplication_AirSet
                 ushort j = 0;
                 ushort j_max_pos = 0;
                 ushort j_max_data = 0;
-                ushort jj_hour, jj_bp, jj_temp, jj_cnt;
+                ushort jj_hour, jj_volt, jj_temp, jj_cnt;
                 if (record_num > 0)
                 {
                     // The record with the largest hour count is treated as the starting point of
@@ -288,7 +288,7 @@ namespace WindowsFormsApplication_AirSet
                     for (j = j_max_pos; j >= 0; j--)
                     {
                         jj_hour = pmr_dat[j, 0];
-                        jj_bp = pmr_dat[j, 1];
+                        jj_volt = pmr_dat[j, 1];
                         jj_temp = pmr_dat[j, 2];
                         jj_cnt++;
                         foreach (Form fm in panel_home.Controls)
@@ -299,7 +299,7 @@ namespace WindowsFormsApplication_AirSet
                                 {
                                     if (sc.Name == "radTextBox_PMR")
                                     {
-                                        double en_res_v = jj_bp * 1.00;
+                                        double en_res_v = jj_volt * 1.00;
                                         en_res_v /= 10.0;
                                         string str = null;
                                         // Three-digit sequence number. For example, 7 becomes
@@ -325,7 +325,7 @@ namespace WindowsFormsApplication_AirSet
                     for (j = (ushort)(record_num - 1); j > j_max_pos; j--)
                     {
                         jj_hour = pmr_dat[j, 0];
-                        jj_bp = pmr_dat[j, 1];
+                        jj_volt = pmr_dat[j, 1];
                         jj_temp = pmr_dat[j, 2];
                         jj_cnt++;
                         foreach (Form fm in panel_home.Controls)
@@ -336,7 +336,7 @@ namespace WindowsFormsApplication_AirSet
                                 {
                                     if (sc.Name == "radTextBox_PMR")
                                     {
-                                        double en_res_v = jj_bp * 1.00;
+                                        double en_res_v = jj_volt * 1.00;
                                         en_res_v /= 10.0;
                                         string str = null;
                                         if (jj_cnt < 10)
@@ -453,8 +453,8 @@ namespace WindowsFormsApplication_AirSet
                 // text. Changing them mid-operation affects only the messages set afterwards.
                 str_Connect = "Connecting Airset programmer, please wait ...";
                 str_Search = "Searching LED driver ......";
-                str_WriteInProgreess = "LED driver is found, please wait, do not remove programmer";
-                str_WriteInProgreess_2 = "Meter is found, please wait, do not remove programmer";
+                str_WriteInProgress = "LED driver is found, please wait, do not remove programmer";
+                str_WriteInProgress_2 = "Meter is found, please wait, do not remove programmer";
                 str_Wait = "Airset programmer is ready for operation now";
                 str_Err2 = "Error,driver model data file is lost";
                 str_IsetOutRange = "Set current value is out of range, please re-input";
@@ -639,8 +639,8 @@ namespace WindowsFormsApplication_AirSet
                 lab_status.Text = "运行状态:";
                 str_Connect = "正在连接NFC编程器, 请稍等 ...";
                 str_Search = "正在搜索LED驱动电源 ......";
-                str_WriteInProgreess = "LED驱动电源已找到, 请勿移动NFC编程器";
-                str_WriteInProgreess_2 = "Meter 已找到, 请勿移动NFC编程器";
+                str_WriteInProgress = "LED驱动电源已找到, 请勿移动NFC编程器";
+                str_WriteInProgress_2 = "Meter 已找到, 请勿移动NFC编程器";
                 str_Wait = "NFC 编程器已准备就绪";
                 str_Err2 = "错误, 本地型号数据文件丢失";
                 str_IsetOutRange = "设置的电流数据已超限, 请重新输入";

@@ -49,14 +49,14 @@ namespace WindowsFormsApplication_AirSet
         private bool write_operation;
 
         private ushort record_num;
-        private ushort rf_sacn_pert;
+        private ushort rf_scan_count;
         private ushort max_volt;
         private ushort max_temp;
 
         private string str_Connect = "Connecting Airset programmer, please wait ...";
         private string str_Search = "Searching LED driver ......";
-        private string str_WriteInProgreess = "LED driver is found, please wait, do not remove programmer";
-        private string str_WriteInProgreess_2 = "Meter is found, please wait, do not remove programmer";
+        private string str_WriteInProgress = "LED driver is found, please wait, do not remove programmer";
+        private string str_WriteInProgress_2 = "Meter is found, please wait, do not remove programmer";
         private string str_Wait = "Airset programmer is ready for operation now";
         private string str_Err2 = "Error,driver model data file is lost";
         private string str_Err3 = "Error,the programmer is not found";
@@ -363,13 +363,13 @@ namespace WindowsFormsApplication_AirSet
         private void bt_Sub_Func_Click(object sender, EventArgs e)
         {         
 
-            ToolStripButton round = (ToolStripButton)sender;            
+            ToolStripButton button = (ToolStripButton)sender;            
 
-            if (round.Name == "toolStripButton_OTP")
+            if (button.Name == "toolStripButton_OTP")
             {
                 if (frmOTP.Visible == true)
                 {
-                    round.BackColor = this.BackColor; ;
+                    button.BackColor = this.BackColor; ;
                     frmOTP.Visible = false;
                 }
                 else
@@ -377,7 +377,7 @@ namespace WindowsFormsApplication_AirSet
                     // For the single OTP button this resets the same button that is then turned
                     // gray; only the visibility of frmOTP decides which branch runs next time.
                     toolStripButton_OTP.BackColor = this.BackColor; ;
-                    round.BackColor = Color.Gray;
+                    button.BackColor = Color.Gray;
                     frmOTP.Visible = true;
                 }
                
