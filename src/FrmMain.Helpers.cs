@@ -139,7 +139,7 @@ namespace WindowsFormsApplication_AirSet
         }
         decimal Get_CLO_Lev(ushort DimLev)
         {
-            double tt = (double)DimLev;
+            double tt = DimLev;
             tt *= 100;
             tt /= 1024;
             double tt2 = (tt - Math.Truncate(tt));
@@ -167,7 +167,7 @@ namespace WindowsFormsApplication_AirSet
         {
             // Reads two bytes big-endian, high byte first: bytes 0x01,0x02 give 0x0102. The
             // increments only change the local copy of index.
-            return (ushort)((ushort)(AirSet.g_aryAnswer[index++] << 8) + AirSet.g_aryAnswer[index++]);
+            return (ushort)((AirSet.g_aryAnswer[index++] << 8) + AirSet.g_aryAnswer[index++]);
         }
 
         byte ReadByteFromBuffer(byte index)
@@ -182,12 +182,9 @@ namespace WindowsFormsApplication_AirSet
             {
                 if (child is FormHome)
                 {
-                    var homeform = child as FormHome;
-
-                    foreach (System.Windows.Forms.Control ctrl in homeform.Controls)
+                    foreach (System.Windows.Forms.Control ctrl in child.Controls)
                     {
-                        string s = ctrl.Name;
-                        if (s == "Flag_OK")
+                        if (ctrl.Name == "Flag_OK")
                             ctrl.Visible = b;
                     }
 

@@ -653,24 +653,24 @@ namespace WindowsFormsApplication_AirSet
                                         switch (itemControl2.Name)
                                         {
                                             case "radTrackBar_Tmp_L":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(ReadWordFromBuffer(0) / 10);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(ReadWordFromBuffer(0) / 10);
                                                 break;
                                             case "radTrackBar_Tmp_M":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(ReadWordFromBuffer(2) / 10);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(ReadWordFromBuffer(2) / 10);
                                                 break;
                                             case "radTrackBar_Tmp_H":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(ReadWordFromBuffer(4) / 10);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(ReadWordFromBuffer(4) / 10);
                                                 break;
                                             case "radTrackBar_Tmp_U":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(ReadWordFromBuffer(6) / 10);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(ReadWordFromBuffer(6) / 10);
                                                 break;
                                             // Bytes 16 and 17 are single-byte values, used
                                             // unscaled for both the track bars and the labels.
                                             case "radTrackBar_Val_L":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(AirSet.g_aryAnswer[16]);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(AirSet.g_aryAnswer[16]);
                                                 break;
                                             case "radTrackBar_Val_H":
-                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = (float)Convert.ToInt16(AirSet.g_aryAnswer[17]);
+                                                ((Telerik.WinControls.UI.RadTrackBar)itemControl2).Value = Convert.ToInt16(AirSet.g_aryAnswer[17]);
                                                 break;
 
                                             case "OTP_TMP_L":
@@ -768,7 +768,7 @@ namespace WindowsFormsApplication_AirSet
                                                     // pass through Get_Tmr_Tim's CLO counterpart
                                                     // Get_CLO_Tim.
                                                     case "CLO_T01":
-                                                        ((NumericUpDown)itemControl3).Value = (decimal)ReadWordFromBuffer(2);
+                                                        ((NumericUpDown)itemControl3).Value = ReadWordFromBuffer(2);
                                                         break;
                                                     case "CLO_C02":
                                                         ((NumericUpDown)itemControl3).Value = Get_CLO_Lev(ReadWordFromBuffer(4));
@@ -975,7 +975,7 @@ namespace WindowsFormsApplication_AirSet
                     // directly. Its checksum cannot hold in that case, because 255+255 adds 254
                     // after the byte cast.
                     if (AirSet.g_aryAnswer[4] == 255 && AirSet.g_aryAnswer[5] == 255 && AirSet.g_aryAnswer[6]== AirSet.g_aryAnswer[7])
-                        hour = (decimal)AirSet.g_aryAnswer[6];
+                        hour = AirSet.g_aryAnswer[6];
                     else
                     {
                         byte powerOnH;
@@ -999,9 +999,9 @@ namespace WindowsFormsApplication_AirSet
                         }
 
                         if (powerOnH > ledFH)
-                            hour = (decimal)powerOnH;
+                            hour = powerOnH;
                         else
-                            hour = (decimal)ledFH;
+                            hour = ledFH;
                     }
                     // Halved as a decimal, so 9 gives 4.5.
                     hour = hour / 2;

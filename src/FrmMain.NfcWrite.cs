@@ -128,7 +128,7 @@ namespace WindowsFormsApplication_AirSet {
                                         // Moves label_Home_mA to sit just right of the range
                                         // label. The text was set first, so that the width used
                                         // here already reflects the new text, assuming AutoSize.
-                                        location.X += ((Label)control).Size.Width; ;
+                                        location.X += ((Label)control).Size.Width;
 
                                         // Seek label_Home_mA and relocate the position
                                         foreach (Control control2 in form.Controls) {
@@ -706,8 +706,8 @@ namespace WindowsFormsApplication_AirSet {
                     temp[num++] = (byte)OTP_Res_H;
                     temp[num++] = (byte)(OTP_Res_U >> 8);
                     temp[num++] = (byte)OTP_Res_U;
-                    temp[num++] = (byte)(OTP_Val_Lev_L);
-                    temp[num++] = (byte)(OTP_Val_Lev_H);
+                    temp[num++] = OTP_Val_Lev_L;
+                    temp[num++] = OTP_Val_Lev_H;
                     if (bOTP_On) {
                         // 0xE0 in byte 18 marks OTP as on. When OTP is off, the byte stays at the
                         // 0xFF filler.
@@ -1082,13 +1082,8 @@ namespace WindowsFormsApplication_AirSet {
                 // A time of 0xFF means no power-on time is set, and the step is skipped. Otherwise
                 // the time is written twice, in bytes 2 and 3 of word 0x62.
                 byte iTime = frmTmr.Get_Pwr_On_Time();
-                bool bPwr_Time_Status = false;
 
                 if (iTime != byte.MaxValue) {
-                    bPwr_Time_Status = true;
-                }
-
-                if (bPwr_Time_Status) {
                     if (AirSet.ReadBlock(0x62)) {
                         Counter[0] = 0xff;
                         Counter[1] = 0xff;

@@ -662,23 +662,23 @@ namespace WindowsFormsApplication_AirSet
                                             switch (con.Name)
                                             {
                                                 case "radTrackBar_Tmp_U":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)((Convert.ToInt16(doc.GetElementsByTagName("otpResU")[0].InnerText)) / 10);
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpResU")[0].InnerText) / 10;
                                                     break;
                                                 case "radTrackBar_Tmp_H":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)((Convert.ToInt16(doc.GetElementsByTagName("otpResH")[0].InnerText)) / 10);
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpResH")[0].InnerText) / 10;
                                                     break;
                                                 case "radTrackBar_Tmp_M":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)((Convert.ToInt16(doc.GetElementsByTagName("otpResM")[0].InnerText)) / 10);
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpResM")[0].InnerText) / 10;
                                                     break;
                                                 case "radTrackBar_Tmp_L":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)((Convert.ToInt16(doc.GetElementsByTagName("otpResL")[0].InnerText)) / 10);
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpResL")[0].InnerText) / 10;
                                                     break;
                                                 case "radTrackBar_Val_H":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)(Convert.ToInt16(doc.GetElementsByTagName("otpValH")[0].InnerText));
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpValH")[0].InnerText);
                                                     break;
 
                                                 case "radTrackBar_Val_L":
-                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = (float)(Convert.ToInt16(doc.GetElementsByTagName("otpValL")[0].InnerText));
+                                                    ((Telerik.WinControls.UI.RadTrackBar)con).Value = Convert.ToInt16(doc.GetElementsByTagName("otpValL")[0].InnerText);
                                                     break;
 
 

@@ -224,8 +224,7 @@ namespace WindowsFormsApplication_AirSet
                     // after a successful read.
                     rf_adr += 0x08;
                 }
-                string str3 = rf_scan_count.ToString() + "/960 Scanned, " + record_num.ToString() + " Record(s) are read";
-                lab_TotalSetNum.Text = str3;
+                lab_TotalSetNum.Text = rf_scan_count.ToString() + "/960 Scanned, " + record_num.ToString() + " Record(s) are read";
                 // State 4 repeats until the address reaches rf_adr_end, then moves to state 5 on
                 // the next tick.
                 if (rf_adr >= rf_adr_end)
@@ -269,9 +268,7 @@ namespace WindowsFormsApplication_AirSet
                                 {
                                     // The peak voltage is stored in tenths. For example, 2305 is
                                     // shown as 230.5.
-                                    double en_res_v = max_volt * 1.00;
-                                    en_res_v /= 10.0;
-                                    sc.Text = en_res_v.ToString();
+                                    sc.Text = (max_volt / 10.0).ToString();
                                 }
                                 if (sc.Name == "lab_MaxTemp")
                                     sc.Text = max_temp.ToString();
@@ -299,8 +296,7 @@ namespace WindowsFormsApplication_AirSet
                                 {
                                     if (sc.Name == "radTextBox_PMR")
                                     {
-                                        double en_res_v = jj_volt * 1.00;
-                                        en_res_v /= 10.0;
+                                        double volts = jj_volt / 10.0;
                                         string str = null;
                                         // Three-digit sequence number. For example, 7 becomes
                                         // "007", 42 becomes "042", and 123 or more is shown
@@ -311,7 +307,7 @@ namespace WindowsFormsApplication_AirSet
                                             str = "0" + jj_cnt.ToString();
                                         else
                                             str = jj_cnt.ToString();
-                                        ((Telerik.WinControls.UI.RadTextBox)sc).AppendText("[" + str + "] " + jj_hour.ToString() + "Hours " + en_res_v.ToString() + "Vac " + jj_temp.ToString() + "°C " + Environment.NewLine);
+                                        ((Telerik.WinControls.UI.RadTextBox)sc).AppendText("[" + str + "] " + jj_hour.ToString() + "Hours " + volts.ToString() + "Vac " + jj_temp.ToString() + "°C " + Environment.NewLine);
                                     }
                                 }
                             }
@@ -336,8 +332,7 @@ namespace WindowsFormsApplication_AirSet
                                 {
                                     if (sc.Name == "radTextBox_PMR")
                                     {
-                                        double en_res_v = jj_volt * 1.00;
-                                        en_res_v /= 10.0;
+                                        double volts = jj_volt / 10.0;
                                         string str = null;
                                         if (jj_cnt < 10)
                                             str = "00" + jj_cnt.ToString();
@@ -345,7 +340,7 @@ namespace WindowsFormsApplication_AirSet
                                             str = "0" + jj_cnt.ToString();
                                         else
                                             str = jj_cnt.ToString();
-                                        ((Telerik.WinControls.UI.RadTextBox)sc).AppendText("[" + str + "] " + jj_hour.ToString() + "Hours " + en_res_v.ToString() + "Vac " + jj_temp.ToString() + "°C " + Environment.NewLine);
+                                        ((Telerik.WinControls.UI.RadTextBox)sc).AppendText("[" + str + "] " + jj_hour.ToString() + "Hours " + volts.ToString() + "Vac " + jj_temp.ToString() + "°C " + Environment.NewLine);
                                     }
                                 }
                             }
@@ -420,7 +415,6 @@ namespace WindowsFormsApplication_AirSet
 
         void bt_Set_Mode_Changed(object sender, EventArgs e)
         {
-            var toggleButton = (ToolStripButton)sender;
         }
         #endregion
 

@@ -89,7 +89,7 @@ namespace WindowsFormsApplication_AirSet
                 {
                     // The reply is accepted only when the checksum from index 1 over len bytes
                     // comes out as 0x00.
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         // A 0x15 in byte 2 means the device refused the request. It is counted as
                         // a failure, the same as a missing or corrupt reply.
@@ -173,7 +173,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         if (0x15 != receivePacket[2])
                         {
@@ -263,7 +263,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         if (0x15 != receivePacket[2])
                         {
@@ -275,12 +275,12 @@ namespace WindowsFormsApplication_AirSet
                             // 0x03E8, which is 1000.
                             usTemp16 <<= 8;
                             usTemp16 += receivePacket[7];
-                            Iout_min = Convert.ToUInt16(usTemp16);
+                            Iout_min = usTemp16;
 
                             usTemp16 = receivePacket[10];
                             usTemp16 <<= 8;
                             usTemp16 += receivePacket[9];
-                            Iout_max = Convert.ToUInt16(usTemp16);
+                            Iout_max = usTemp16;
 
                             #region The UI Part how to operate
                             foreach (Form item in this.panel_home.Controls)
@@ -371,7 +371,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         if (0x15 != receivePacket[2])
                         {
@@ -465,7 +465,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         if (0x15 != receivePacket[2])
                         {
@@ -573,7 +573,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         if (0x15 != receivePacket[2])
                         {
@@ -592,9 +592,7 @@ namespace WindowsFormsApplication_AirSet
                                     {
                                         if ((item1 is NumericUpDown) && ("dim_volt" == item1.Name))
                                         {
-                                            decimal tmp_dec = (decimal)dim_volt;
-                                            tmp_dec /= 100;
-                                            (item1 as NumericUpDown).Value = tmp_dec;
+                                            (item1 as NumericUpDown).Value = dim_volt / 100M;
                                         }
                                     }
                                 }
@@ -656,7 +654,7 @@ namespace WindowsFormsApplication_AirSet
 
                 if (len > 0)
                 {
-                    if (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) == 0x00)
+                    if (CrcCheck.GetChecksum(receivePacket, 1, len) == 0x00)
                     {
                         // These are the defaults used when the device refuses the request or
                         // returns an out-of-range percentage.
@@ -959,7 +957,7 @@ namespace WindowsFormsApplication_AirSet
 
                 // A missing, corrupt or refused reply is a failure: code 2 for the first reply,
                 // 3 for the later ones, and a later failure overwrites an earlier one.
-                if ((0 == len) || (CrcCheck.GetChecksum(receivePacket, 1, (byte)len) != 0x00) || (0x15 == receivePacket[2]))
+                if ((0 == len) || (CrcCheck.GetChecksum(receivePacket, 1, len) != 0x00) || (0x15 == receivePacket[2]))
                 {
                     usb_set_res = (byte)((2 == bStatus_USB_Write_In_Process) ? 2 : 3);
                 }

@@ -143,7 +143,7 @@ namespace WindowsFormsApplication_AirSet
             {                
                 CH9326DLL.CH9326GetBufferLen(m_hHID, ref wBufLen, ref wU3MaxPacketSize);
                 // The same 3000 value is used as both the read and the write timeout.
-                CH9326DLL.CH9326SetTimeOut(m_hHID, (uint)3000, (uint)3000);
+                CH9326DLL.CH9326SetTimeOut(m_hHID, 3000, 3000);
                 // The reader thread is started here, and ReceiveMessage depends on it through
                 // CH9326ReadThreadData.
                 CH9326DLL.CH9326InitThreadData(m_hHID);
@@ -190,7 +190,7 @@ namespace WindowsFormsApplication_AirSet
             // write call.
             hEvent = winapi.CreateEvent(IntPtr.Zero, true, true, "");
 
-            CH9326DLL.CH9326WriteData(m_hHID, SendBuffer, SentLen, (IntPtr)hEvent);
+            CH9326DLL.CH9326WriteData(m_hHID, SendBuffer, SentLen, hEvent);
             winapi.CloseHandle(hEvent);            
              return 1;
         }
@@ -369,14 +369,14 @@ namespace WindowsFormsApplication_AirSet
             {
                 if (frmOTP.Visible == true)
                 {
-                    button.BackColor = this.BackColor; ;
+                    button.BackColor = this.BackColor;
                     frmOTP.Visible = false;
                 }
                 else
                 {
                     // For the single OTP button this resets the same button that is then turned
                     // gray; only the visibility of frmOTP decides which branch runs next time.
-                    toolStripButton_OTP.BackColor = this.BackColor; ;
+                    toolStripButton_OTP.BackColor = this.BackColor;
                     button.BackColor = Color.Gray;
                     frmOTP.Visible = true;
                 }
