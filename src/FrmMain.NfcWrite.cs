@@ -299,13 +299,13 @@ namespace WindowsFormsApplication_AirSet {
                             // sub-mode chosen on FormTmrDim, and if nothing matches the code is 0.
                             if (control is RadioButton && ((RadioButton)control).Checked) {
                                 if (control.Name == "rBt_Dim_1V9") {
-                                    dim_set_mode = 9;
+                                    dim_set_mode = (byte)PinFunctionType.FunDim1V9;
                                 }
                                 if (control.Name == "rBt_Dim_1V10") {
-                                    dim_set_mode = 10;
+                                    dim_set_mode = (byte)PinFunctionType.FunDim1V10;
                                 }
                                 if (control.Name == "rBt_Dim_PWM") {
-                                    dim_set_mode = 12;
+                                    dim_set_mode = (byte)PinFunctionType.FunDimPWM;
                                 }
 
                                 if (control.Name == "rBt_Dim_TMR") {
@@ -314,13 +314,13 @@ namespace WindowsFormsApplication_AirSet {
                                             foreach (Control subControl in subForm.Controls) {
                                                 if (subControl is RadioButton && ((RadioButton)subControl).Checked) {
                                                     if (subControl.Name == "rBt_M_F") {
-                                                        dim_set_mode = 11;
+                                                        dim_set_mode = (byte)PinFunctionType.FunDimTimeFinale;
                                                     }
                                                     if (subControl.Name == "rBt_M_P") {
-                                                        dim_set_mode = 14;
+                                                        dim_set_mode = (byte)PinFunctionType.FunDimTimePercent;
                                                     }
                                                     if (subControl.Name == "rBt_M_Mid") {
-                                                        dim_set_mode = 15;
+                                                        dim_set_mode = (byte)PinFunctionType.FunDimTimeMidnight;
                                                     }
                                                 }
                                             }
@@ -340,7 +340,7 @@ namespace WindowsFormsApplication_AirSet {
                     }
                 }
 
-                if (dim_set_mode == 11) {
+                if (dim_set_mode == (byte)PinFunctionType.FunDimTimeFinale) {
                     foreach (Form form in panel_home.Controls) {
                         if (form is FormTmrDim) {
                             foreach (Control control in form.Controls) {
@@ -400,7 +400,7 @@ namespace WindowsFormsApplication_AirSet {
                     }
                 }
 
-                if (dim_set_mode == 14) {
+                if (dim_set_mode == (byte)PinFunctionType.FunDimTimePercent) {
                     foreach (Form form in panel_home.Controls) {
                         if (form is FormTmrDim) {
                             foreach (Control control in form.Controls) {
@@ -454,7 +454,7 @@ namespace WindowsFormsApplication_AirSet {
                     }
                 }
 
-                if (dim_set_mode == 15) {
+                if (dim_set_mode == (byte)PinFunctionType.FunDimTimeMidnight) {
                     foreach (Form form in panel_home.Controls) {
                         if (form is FormTmrDim) {
                             foreach (Control control in form.Controls) {
@@ -577,7 +577,7 @@ namespace WindowsFormsApplication_AirSet {
                     temp[num++] = (byte)FadeTime;
                     // The midnight code takes byte 28 only in mode 15. In the other modes that
                     // byte stays 0xFF.
-                    if (dim_set_mode == 15) {
+                    if (dim_set_mode == (byte)PinFunctionType.FunDimTimeMidnight) {
                         temp[num++] = ManualM2T;
                     }
                     temp[31] = CrcCheck.GetChecksum(temp, 0x00, 31);
