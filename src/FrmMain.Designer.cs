@@ -7,7 +7,7 @@ namespace WindowsFormsApplication_AirSet
 {
     public partial class FrmMain : System.Windows.Forms.Form
     {
-        #region Improved Form Designer support code
+        #region Windows Form Designer generated code
 
         /// <summary>
         /// Driver and Meter share bt_Set_Mode_Changed, and the four side buttons share

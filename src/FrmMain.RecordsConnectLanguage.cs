@@ -411,14 +411,14 @@ namespace WindowsFormsApplication_AirSet
         }
         #endregion
       
-        #region Control STOP and WRITE and READ button
+        #region Control Driver and Meter button
 
         void bt_Set_Mode_Changed(object sender, EventArgs e)
         {
         }
         #endregion
 
-        #region Control langauge switch button
+        #region Control language switch button
 
         /// <summary>
         /// Switches all visible text between English and Chinese. A button showing "EN" selects

@@ -221,17 +221,17 @@ namespace WindowsFormsApplication_AirSet
             frmTmr = new FormTmrDim();
             frmTmr.TopLevel = false;
 
-            //هېچقانداق پروگرامما قالمىدى
+            // Empty the panel
             panel_home.Controls.Clear();
 
-            //پروگراممىنى قوش
+            // Add the pages
             panel_home.Controls.Add(frmHome);
             panel_home.Controls.Add(frmOTP);
             panel_home.Controls.Add(frmTmr);
             panel_home.Controls.Add(new FormCLO() { TopLevel = false });
             panel_home.Controls.Add(new MeterFormRecord() { TopLevel = false });
 
-            //بىر تەرەپ قىلىش
+            // Borderless, each filling the panel
             foreach (Form frm in panel_home.Controls)
             {
                 frm.FormBorderStyle = FormBorderStyle.None;
@@ -245,7 +245,7 @@ namespace WindowsFormsApplication_AirSet
             // pressed.
             frmHome.Show();
 
-            //USB جەھەتتە ئىشلىٸىدىغان دەسلەپكى تەييارلىق جەريانى
+            // Open the USB programmer
             System.Guid myGuid;
             myGuid = Guid.NewGuid();
             CH9326DLL.CH9326GetHidGuid(ref myGuid);
