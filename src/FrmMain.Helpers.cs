@@ -99,29 +99,29 @@ namespace WindowsFormsApplication_AirSet
         }
         ushort Set_CLO_Tim(decimal time)
         {
-            UInt16 uDutyValue = 50;
+            UInt16 uTimeValue = 50;
             try
             {
-                uDutyValue = System.Convert.ToUInt16(time);
+                uTimeValue = System.Convert.ToUInt16(time);
             }
             catch
             {
                 // The catch value is clamped to 50 in finally, so bad input becomes 50000, not
                 // 0xffff.
-                uDutyValue = 0xffff;
+                uTimeValue = 0xffff;
             }
             finally
             {
 
-                if (uDutyValue > 50)
-                    uDutyValue = 50;
+                if (uTimeValue > 50)
+                    uTimeValue = 50;
                 // The result is 0 to 50000, which fits a ushort because of the clamp above. A
                 // failed conversion also ends here as 50 * 1000.
-                uDutyValue *= 1000;
+                uTimeValue *= 1000;
 
 
             }
-            return uDutyValue;
+            return uTimeValue;
 
         }
         decimal Get_Tmr_Lev(ushort DimLev)

@@ -197,8 +197,8 @@ namespace WindowsFormsApplication_AirSet
 
                                 // Entry number 7 carries two values. Its first sibling holds the
                                 // power-on time and its second holds the midnight selection index.
-                                string str_mod4_time = null;
-                                string str_mod5_time = null;
+                                string str_pwr_on_time = null;
+                                string str_midnight = null;
 
                                 foreach (XmlNode node1 in nodeList)
                                 {
@@ -230,8 +230,8 @@ namespace WindowsFormsApplication_AirSet
                                         //也顺便获取power on time
                                         if (Convert.ToByte(node1.InnerXml) == 7)
                                         {
-                                            str_mod4_time = node1.NextSibling.InnerXml;
-                                            str_mod5_time = node1.NextSibling.NextSibling.InnerXml;
+                                            str_pwr_on_time = node1.NextSibling.InnerXml;
+                                            str_midnight = node1.NextSibling.NextSibling.InnerXml;
                                         }
                                     }
                                     catch { }
@@ -373,12 +373,12 @@ namespace WindowsFormsApplication_AirSet
                                                             case "Fadetime_Pcnt":
                                                                 ((NumericUpDown)con1).Value = Convert.ToDecimal(strTim[5]);
                                                                 break;
-                                                            // str_mod4_time is the first sibling of entry 7. If
+                                                            // str_pwr_on_time is the first sibling of entry 7. If
                                                             // entry 7 is absent it is null, and this field is
                                                             // set to 0, or stays as it was if 0 is below the
                                                             // field's minimum.
                                                             case "PwrOnTime_Pcnt":
-                                                                ((NumericUpDown)con1).Value = Convert.ToDecimal(str_mod4_time);
+                                                                ((NumericUpDown)con1).Value = Convert.ToDecimal(str_pwr_on_time);
                                                                 break;
                                                         }
                                                     }
@@ -437,14 +437,14 @@ namespace WindowsFormsApplication_AirSet
                                                                 ((NumericUpDown)con1).Value = Convert.ToDecimal(strTim[5]);
                                                                 break;
                                                             case "PwrOnTime_Mid":
-                                                                ((NumericUpDown)con1).Value = Convert.ToDecimal(str_mod4_time);
+                                                                ((NumericUpDown)con1).Value = Convert.ToDecimal(str_pwr_on_time);
                                                                 break;
                                                             // The second sibling of entry 7 is used directly as
                                                             // the combo box index. For example, "2" selects the
                                                             // third item. An index outside the item list throws
                                                             // and is ignored, and a null string gives index 0.
                                                             case "MidNight_Set":
-                                                                ((System.Windows.Forms.ComboBox)con1).SelectedIndex = Convert.ToInt16(str_mod5_time);
+                                                                ((System.Windows.Forms.ComboBox)con1).SelectedIndex = Convert.ToInt16(str_midnight);
                                                                 break;
                                                         }
 
